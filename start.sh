@@ -29,7 +29,7 @@ http {
     }
 }
 CONF
-fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=unix:"$run/fastcgi.sock" &
+fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=unix /filename="$run/fastcgi.sock" &
 nginx -c "$run/nginx.conf" -g 'daemon off;' &
 echo "http://127.0.0.1:$port/Tester/CalendarTester.aspx"
 wait
