@@ -104,7 +104,7 @@ namespace CalendarControl.Tests
         {
             TesterPage page = new TesterPage(this._Site.Client);
             page.Click("btnGet");
-            Assert.Equal(DateTime.MaxValue.AddTicks(-9999999), Shown(page.Text("lblResult")));
+            Assert.Equal(new DateTime(9999, 12, 31, 23, 59, 59), Shown(page.Text("lblResult")));
 
             page.Click("btnGet2");
             Assert.Equal(new DateTime(1, 1, 31), Shown(page.Text("lblResult2")));
