@@ -71,7 +71,7 @@
                 <asp:TableRow>
                     <asp:TableCell>
                         <asp:Label ID="lblCurrentInfo" runat="server" />
-                        <asp:Panel ID="div_Cuurent_Panel" runat="server"><asp:LinkButton ID="lnkCurrent" runat="server" OnClick="lnkCurrent_Click" /></asp:Panel>
+                        <asp:Panel ID="div_Current_Panel" runat="server"><asp:LinkButton ID="lnkCurrent" runat="server" OnClick="lnkCurrent_Click" /></asp:Panel>
                     </asp:TableCell>
                 </asp:TableRow>
             </asp:Table>

@@ -63,7 +63,7 @@ namespace EvleRex.Core
             {
                 AssignDefaults();
                 BuildPrevNextLinks();
-                BuildCrrentLink();
+                BuildCurrentLink();
             }
             else
                 RestoreData();
@@ -194,7 +194,7 @@ namespace EvleRex.Core
                 });
                 
                 if (!string.IsNullOrEmpty(MonthCurrentLinkCSS))
-                    this.div_Cuurent_Panel.CssClass = this.MonthCurrentLinkCSS;
+                    this.div_Current_Panel.CssClass = this.MonthCurrentLinkCSS;
             }
         }
 
@@ -204,7 +204,7 @@ namespace EvleRex.Core
             imgNext.ImageUrl = NextYearImageURL;
         }
 
-        private void BuildCrrentLink()
+        private void BuildCurrentLink()
         {
             if (!string.IsNullOrEmpty(CurrentDayOrMonthInfo))
                 lblCurrentInfo.Text = CurrentDayOrMonthInfo;

@@ -41,7 +41,7 @@ namespace EvleRex.Core
         protected global::System.Web.UI.WebControls.Panel div_Dec;
         protected global::System.Web.UI.WebControls.LinkButton lnk_Dec;
         protected global::System.Web.UI.WebControls.Label lblCurrentInfo;
-        protected global::System.Web.UI.WebControls.Panel div_Cuurent_Panel;
+        protected global::System.Web.UI.WebControls.Panel div_Current_Panel;
         protected global::System.Web.UI.WebControls.LinkButton lnkCurrent;
     }
 }

@@ -118,7 +118,7 @@ namespace CalendarControl.Tests
             {
                 foreach (string month in Months)
                     Assert.Equal("monthLink", TesterPage.Attribute(page.Tag("calenderCtrl1_div_" + month), "class"));
-                Assert.Equal("monthCurrent", TesterPage.Attribute(page.Tag("calenderCtrl1_div_Cuurent_Panel"), "class"));
+                Assert.Equal("monthCurrent", TesterPage.Attribute(page.Tag("calenderCtrl1_div_Current_Panel"), "class"));
                 Assert.Equal("mainPanelCSS", TesterPage.Attribute(page.Tag("calenderCtrl1_mainPanel"), "class"));
                 foreach (string image in new string[] { "Prev", "Next" })
                 {
