@@ -71,7 +71,7 @@ namespace EvleRex.Core
 
         private void StoreData()
         {
-            ViewState["CalendarDefaults"] = new CalendateData
+            ViewState["CalendarDefaults"] = new CalendarData
             {
                 BeginYear = BeginYear,
                 CurrentDayOrMonthInfo = CurrentDayOrMonthInfo,
@@ -94,7 +94,7 @@ namespace EvleRex.Core
 
         private void RestoreData()
         {
-            CalendateData CD = (CalendateData)ViewState["CalendarDefaults"];
+            CalendarData CD = (CalendarData)ViewState["CalendarDefaults"];
             BeginYear = CD.BeginYear;
             CurrentDayOrMonthInfo = CD.CurrentDayOrMonthInfo;
             CalendarMode = CD.CalendarMode;
@@ -326,7 +326,7 @@ namespace EvleRex.Core
     }
 
     [Serializable]
-    class CalendateData
+    class CalendarData
     {
         #region Defaults
 
