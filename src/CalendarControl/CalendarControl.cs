@@ -219,7 +219,7 @@ namespace EvleRex.Core
         protected void monthLnk_Click(object sender, EventArgs e)
         {
             LinkButton lnkButton = sender as LinkButton;
-            string month = lnkButton.ID.ToString().Split("_".ToCharArray())[1].ToString();
+            string month = lnkButton.ID.Split("_".ToCharArray())[1];
             if (CalendarMode == CALENDARMODE.Popup)
                 popup1.Commit(month + " " + lblYear.Text);
             else
