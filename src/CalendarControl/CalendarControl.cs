@@ -10,7 +10,7 @@ using System.Linq;
 
 namespace EvleRex.Core
 {
-    #region Call outs for enumurations
+    #region Call outs for enumerations
 
     public enum CALENDARMODE { Panel = 1, Popup }
     public enum DATEDEFAULTS { MinYear = 1, MaxYear }
@@ -22,7 +22,7 @@ namespace EvleRex.Core
 
     public partial class Calendar : System.Web.UI.UserControl
     {
-        #region Constatns
+        #region Constants
 
         static string[] Months = new string[] { "Jan", "Feb", "Mar", "Apr", "May", "Jun", "Jul", "Aug", "Sep", "Oct", "Nov", "Dec" };
 
